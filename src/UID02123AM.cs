@@ -347,6 +347,7 @@ namespace Ixlelin.UserPanel
           _Entity.USECURITY_CODE4  = _Data.ZSECURITY_CODE4 ;
           _Entity.USECURITY_CODE5  = _Data.ZSECURITY_CODE5 ;
           _Entity.USECURITY_CODE6  = _Data.ZSECURITY_CODE6 ;
+          _Entity.USECURITY_RIGHT  = _Data.ZSECURITY_RIGHT ;
           _Entity.DATA_STATUS_CODE = "Verified";
       }
       return _Entity;
@@ -402,6 +403,7 @@ namespace Ixlelin.UserPanel
       _Entity.USECURITY_CODE4 = _Data.ZSECURITY_CODE4;      
       _Entity.USECURITY_CODE5 = _Data.ZSECURITY_CODE5;      
       _Entity.USECURITY_CODE6 = _Data.ZSECURITY_CODE6;      
+      _Entity.USECURITY_RIGHT = _Data.ZSECURITY_RIGHT;
       
      
       _Data.CTR_CODE   = _Entity.CTR_CODE   ;
@@ -473,6 +475,7 @@ namespace Ixlelin.UserPanel
             _Entity.USECURITY_CODE4 = code.ZSECURITY_CODE4;      
             _Entity.USECURITY_CODE5 = code.ZSECURITY_CODE5;      
             _Entity.USECURITY_CODE6 = code.ZSECURITY_CODE6;      
+            _Entity.USECURITY_RIGHT = code.ZSECURITY_RIGHT;
             _Entity.DATA_STATUS_CODE = "Verified";
           }
           else
