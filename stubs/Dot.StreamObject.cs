@@ -180,10 +180,11 @@ namespace Dot.StreamObject
         {
             List<string> Names = new List<string>();
             List<EntityObject> Entitys = new List<EntityObject>();
+            List<PropertyInfo> Properties = Mapped(objType);
             foreach (object[] Row in Select(cSQL, Values, Names))
             {
                 EntityObject objEntity = (EntityObject)Activator.CreateInstance(objType);
-                foreach (PropertyInfo objProperty in Mapped(objType))
+                foreach (PropertyInfo objProperty in Properties)
                 {
                     object Value = Row[Names.IndexOf(Mapping(objProperty).ColumnName)];
                     if (Value == DBNull.Value) Value = objProperty.PropertyType == typeof(string) ? "" : Activator.CreateInstance(objProperty.PropertyType);
