@@ -195,10 +195,12 @@ namespace Ixlelin.Framework.UI
         internal Wxf Wxf = new Wxf();
         internal int Page, Pages;
         private List<string[]> _Clauses = new List<string[]>();
+        private string _ZZLiveBlock;
 
         public void OnInit(HttpContext objHttpContext)
         {
             int.TryParse(objHttpContext.Request[Name + "_PAGE"], out Page);
+            _ZZLiveBlock = objHttpContext.Request["ZZLiveBlock"] ?? "";
         }
 
         public void AddXWhereClause(string cTag, string cColumns, string cText)
@@ -211,6 +213,7 @@ namespace Ixlelin.Framework.UI
             ZZSQLStatement objStatement = new ZZSQLStatement();
             objStatement.Trans = Trans;
             objStatement.UID_CODE = UID_CODE;
+            objStatement.ZZLiveBlock = _ZZLiveBlock;
             objStatement.Process(USQL_CODE);
             ZZQLite objQLite = objStatement.oZZQLite;
             foreach (string[] Clause in _Clauses) objQLite.AddXWhereClause(Clause[0], Clause[1], Clause[2]);

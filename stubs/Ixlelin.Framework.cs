@@ -208,7 +208,7 @@ namespace Ixlelin.Framework
         public StreamContext Trans;
     }
 
-    /// <summary>Reads a query's columns (ZZUSQL) into oZZQLite.</summary>
+    /// <summary>Reads a query's columns (ZZUSQL) into oZZQLite, kept to the rows that the user of ZZLiveBlock may see.</summary>
     public class ZZSQLStatement
     {
         public StreamContext Trans;
@@ -222,6 +222,12 @@ namespace Ixlelin.Framework
             oZZQLite = new ZZQLite(Trans, Restrict);
             foreach (VContexts objRow in Trans.Rows("SELECT TABLE_NAME, COLUMN_NAME FROM ZZUSQL WHERE USQL_CODE = @p0 ORDER BY ORDINAL", cUsqlCode))
                 oZZQLite.AttributeMappings.Add(new AttributeMapping { TableName = objRow["TABLE_NAME"], ColumnName = objRow["COLUMN_NAME"] });
+            string cLogonId = XLiveManagement.getInstance()[ZZLiveBlock]["LOGON_ID"];
+            if (!new ZZDocsPermission { Trans = Trans }.AccessRight(UID_CODE, cLogonId, "ACCESS")) return;
+            ZZDataPermission objPermission = new ZZDataPermission { Trans = Trans, ZZLOGON_ID = cLogonId, TABLE_NAME = oZZQLite.AttributeMappings[0].TableName };
+            objPermission.DataAccessRight();
+            oZZQLite.Access = new Condition(Trans.Columns(objPermission.TABLE_NAME).Select(c => c["name"]).ToList());
+            objPermission.AccessCondition(oZZQLite.Access);
         }
     }
 
@@ -233,6 +239,8 @@ namespace Ixlelin.Framework
         private List<object> _Values = new List<object>();
         public List<AttributeMapping> AttributeMappings = new List<AttributeMapping>();
         public string SQLStatement = "";
+        /// <summary>The user's security codes; null (no ACCESS right) reads no rows.</summary>
+        internal Condition Access;
 
         internal ZZQLite(StreamContext objTrans, int iRestrict)
         {
@@ -265,6 +273,8 @@ namespace Ixlelin.Framework
         {
             List<string> Names = Columns();
             List<string> Select = AttributeMappings.Select(a => StreamContext.Match(Names, a.ColumnName)).ToList();
+            string cAccess = Access == null ? "0 = 1" : Access.Make(_Values);
+            if (cAccess != "") _Where.Add("(" + cAccess + ")");
             SQLStatement = "SELECT " + string.Join(", ", Select) + " FROM \"" + AttributeMappings[0].TableName + "\""
                 + (_Where.Count == 0 ? "" : " WHERE " + string.Join(" AND ", _Where))
                 + " ORDER BY " + Select[0]

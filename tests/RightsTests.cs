@@ -17,6 +17,7 @@ namespace Ixlelin.UserPanel.Tests
             Trans.Writeable = true;
             try
             {
+                XLiveManagement.getInstance().DbName = ZZGeneral.DbName();
                 UID02123AM objModel = new UID02123AM();
                 objModel.Trans = Trans;
                 objModel.ZZLiveBlock = "DEMO";
@@ -53,6 +54,8 @@ namespace Ixlelin.UserPanel.Tests
                   + "UPDATE ZZDATA_RIGHT SET SECURITY_CODE1 = 'S1';");
             string cHtml = Click(Get("ZZLiveBlock=DEMO"), "Next");
             Assert.Equal("C03", Value(cHtml, "Txt_CENTERM_CTR_CODE"));
+            Assert.Equal("C01,C03", Grid(cHtml));
+            Assert.Equal(new[] { "C01", "C03" }, Search("CENTERM.CTR_CODE", "C").Wxf.Rows.Select(r => r["CTR_CODE"]));
             Assert.Equal("", Value(Get("ZZLiveBlock=DEMO&lnk_CENTERM_CTR_CODE=C02"), "Txt_CENTERM_CTR_NAME01"));
             string cOther = "ZZLiveBlock=DEMO&IsPostBack=YES&ZZVIEW_STATUS_CODE=UPDATE&Txt_CENTERM_CTR_CODE=C02&Txt_CENTERM_CTR_NAME01=X&ZZEventArgs=";
             Assert.Contains("CTR_CODE DataNotFd", Get(cOther + "UPDATE"));
