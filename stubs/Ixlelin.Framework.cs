@@ -226,7 +226,7 @@ namespace Ixlelin.Framework
             if (!new ZZDocsPermission { Trans = Trans }.AccessRight(UID_CODE, cLogonId, "ACCESS")) return;
             ZZDataPermission objPermission = new ZZDataPermission { Trans = Trans, ZZLOGON_ID = cLogonId, TABLE_NAME = oZZQLite.AttributeMappings[0].TableName };
             objPermission.DataAccessRight();
-            oZZQLite.Access = new Condition(Trans.Columns(objPermission.TABLE_NAME).Select(c => c["name"]).ToList());
+            oZZQLite.Access = new Condition(oZZQLite.Columns());
             objPermission.AccessCondition(oZZQLite.Access);
         }
     }
@@ -248,7 +248,7 @@ namespace Ixlelin.Framework
             _Restrict = iRestrict;
         }
 
-        private List<string> Columns()
+        internal List<string> Columns()
         {
             return _Trans.Columns(AttributeMappings[0].TableName).Select(c => c["name"]).ToList();
         }
