@@ -82,7 +82,7 @@ namespace Ixlelin.UserPanel
                     _XEventArgs.Data["LOOKUP_DATA"] = _UID02123AV.ZZLookup;
                     _XEventArgs.Data["LOOKUP_COLUMN_NAME"] = "CTR_CODE";
                     _UID02123AV.ZZPanels["UID02123A", "lookup"] = _UID02123AV.ZZLookup;
-                    _UID02123AV.ZZPanels["UID02123A", "column"] = _UID02123AV.ZZLookup;
+                    _UID02123AV.ZZPanels["UID02123A", "column"] = "CENTERM.CTR_CODE";
                 }
             }
             else if (cDefined_Code == "PICKUP")
@@ -307,15 +307,17 @@ namespace Ixlelin.UserPanel
             }
             catch (Exception exception)
             {
-                // Other errors are logged but not added to the view's exceptions. The rollback is
-                // attempted and any failure from it is ignored.
+                // Other errors are added to the view as well, then logged and rolled back like
+                // business errors.
+                _UID02123AV.Exceptions.Add(new LogisticException("UID02123A", exception.Message, ""));
                 ZZTrace.Error(ZFILE_NAME, exception);
                 try
                 {
                     Trans.RollBack();
                 }
-                catch (Exception)
+                catch (Exception exceptionRoll)
                 {
+                    ZZTrace.Error(ZFILE_NAME, exceptionRoll);
                 }
             }
             finally

@@ -135,7 +135,7 @@ namespace Ixlelin.UserPanel
 
       QueryRows       Query         = new QueryRows(base.Trans);
       Query.CommandText = QLite.SQLStatement;
-      Query.Top = 10;
+      Query.Top = QueryStatement.Restrict;
       Query.Open();
       /* First MUST Declare */
       Wxf  Wxf = new Dot.StreamObject.Wxf();

@@ -728,6 +728,8 @@ namespace Ixlelin.UserPanel {
 			objZZBTNS_print.Process ();
 			
 			oWindow.AddToolBar(objWebBTNS);
+			oWindow.AddToolBar(objZZBTNS.XWebBTNS);
+			oWindow.AddToolBar(objZZBTNS_print.XWebBTNS);
 			
 			this.objCENTERM_USTAGE_CODE.Text = ZZVIEW_STAGEU_CODE;
 			

@@ -271,13 +271,13 @@ namespace Ixlelin.Framework.UI
         private WebLookup _Lookup;
         private XForm _Form;
         private WebCellsPanel _Grid;
-        private WebBTNS _Toolbar;
+        private List<WebBTNS> _Toolbars = new List<WebBTNS>();
 
         public void AddPanels(WebPanels objPanels) { _Panels = objPanels; }
         public void AddLookUp(WebLookup objLookup) { _Lookup = objLookup; }
         public void AddWebForm(XForm objForm) { _Form = objForm; }
         public void AddWxfPanel(WebCellsPanel objGrid) { _Grid = objGrid; }
-        public void AddToolBar(WebBTNS objToolbar) { _Toolbar = objToolbar; }
+        public void AddToolBar(WebBTNS objToolbar) { _Toolbars.Add(objToolbar); }
 
         /// <summary>Loads the posted values into the form's components, the lookup, the column choice and the panels.</summary>
         public void OnInit(HttpContext objHttpContext)
@@ -315,7 +315,7 @@ namespace Ixlelin.Framework.UI
             }
             objTextWriter.Write("<input name=\"Txt_Quick_Lookup\" value=\"" + E(_Lookup.Text) + "\">" + Button("Lookup", "RETRIEVE;LOOKUP", "VIEW", "") + "</div><div class=\"toolbar\">");
 
-            foreach (string[] Btn in _Toolbar.Buttons)
+            foreach (string[] Btn in _Toolbars.SelectMany(t => t.Buttons))
             {
                 if (Btn[1] == null && cStatus != "ADDNEW" && cStatus != "UPDATE") continue;
                 string cQuery = Btn.Length > 3 ? string.Concat(_Form.Objects.Select(c => "&" + HttpUtility.UrlEncode(c.Name) + "=")) : "";

@@ -37,8 +37,10 @@ namespace Ixlelin.UserPanel.Tests
             string cMissed = Click(cHtml, "Lookup", "Txt_Quick_Field", "CENTERM.CTR_TEL", "Txt_Quick_Lookup", "Beta");
             Assert.Equal("C01", Value(cMissed, "Txt_CENTERM_CTR_CODE"));
             Assert.Equal("", Grid(cMissed));
-            // Without a column choice the code is searched.
-            Assert.Equal("C03", Value(Click(cHtml, "Lookup", "Txt_Quick_Field", "", "Txt_Quick_Lookup", "03"), "Txt_CENTERM_CTR_CODE"));
+            // Without a column choice the code is searched, and the tab brings the code column back.
+            string cCode = Click(cHtml, "Lookup", "Txt_Quick_Field", "", "Txt_Quick_Lookup", "03");
+            Assert.Equal("C03", Value(cCode, "Txt_CENTERM_CTR_CODE"));
+            Assert.Equal("C03", Grid(Click(cCode, "UID02123A")));
         }
 
         [Fact]

@@ -11,7 +11,7 @@ namespace Ixlelin.UserPanel.Tests
 {
     public class RightsTests
     {
-        private static UID02123AE Search(string cColumn, string cText)
+        private static UID02123AE Search(string cColumn, string cText, int iTop = 10)
         {
             StreamContext Trans = new StreamContext(ZZGeneral.DbName());
             Trans.Writeable = true;
@@ -24,7 +24,7 @@ namespace Ixlelin.UserPanel.Tests
                 objModel.ZZLOGON_ID = "ADMIN";
                 objModel.Initialize();
                 XEventArgs objEventArgs = new XEventArgs();
-                objEventArgs.Top = 10;
+                objEventArgs.Top = iTop;
                 objEventArgs.Data["T1"] = cColumn;
                 objEventArgs.Data["V1"] = cText;
                 return objModel.Search(objEventArgs, new UID02123AE());
@@ -45,6 +45,9 @@ namespace Ixlelin.UserPanel.Tests
             Assert.Equal(Convert.ToBase64String(Encoding.UTF8.GetBytes("CTR_CODE=C03")), objWxf.Rows[1]["PK_DATA"]);
             Sql("DELETE FROM ZZDOCS_RIGHT WHERE RIGHT_CODE = 'ACCESS'");
             Assert.Equal("NotAccessRight", Search("CENTERM.CTR_NAME01", "Alpha").Exceptions.Single().Logistic);
+            // One row more than the caller's top is read.
+            Reset(string.Concat(Enumerable.Range(1, 14).Select(i => Center("C" + i.ToString("00"), "Center " + i))));
+            Assert.Equal(13, Search("CENTERM.CTR_CODE", "C", 12).Wxf.Rows.Count);
         }
 
         [Fact]
