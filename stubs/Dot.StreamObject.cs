@@ -52,6 +52,8 @@ namespace Dot.StreamObject
         private SqliteTransaction _Transaction;
         // The parameters that ZZQLite.Make() leaves for QueryRows.
         internal IList<object> Parameters = new List<object>();
+        // Each table's columns, read once for the life of the context.
+        private Dictionary<string, List<VContexts>> _Columns = new Dictionary<string, List<VContexts>>();
 
         public StreamContext(string cDbName)
         {
@@ -158,7 +160,8 @@ namespace Dot.StreamObject
         /// <summary>The table's own columns: name, and pk over 0 for a primary-key column.</summary>
         internal List<VContexts> Columns(string cTable)
         {
-            return Rows("SELECT name, pk FROM pragma_table_info(@p0)", cTable);
+            if (!_Columns.ContainsKey(cTable)) _Columns[cTable] = Rows("SELECT name, pk FROM pragma_table_info(@p0)", cTable);
+            return _Columns[cTable];
         }
 
         private string KeyWhere(EntityObject objEntity, List<object> Values)

@@ -222,17 +222,10 @@ namespace Ixlelin.Framework.UI
             QueryRows objQuery = new QueryRows(Trans);
             objQuery.CommandText = objQLite.SQLStatement;
             objQuery.Open();
-            // Which columns are primary-key columns is read once, not for every row.
             ZZCOLUMN objColumn = new ZZCOLUMN();
             objColumn.Trans = Trans;
-            List<bool> IsKeys = new List<bool>();
             Wxf.XDeclareStart();
-            foreach (AttributeMapping objAttribute in objQLite.AttributeMappings)
-            {
-                Wxf.XDeclare(objAttribute);
-                objColumn.getDefault(objAttribute.TableName, objAttribute.ColumnName);
-                IsKeys.Add(objColumn.PK_COLUMN_BIT);
-            }
+            foreach (AttributeMapping objAttribute in objQLite.AttributeMappings) Wxf.XDeclare(objAttribute);
             Wxf.XDeclareFinal();
             for (; !objQuery.EOF; objQuery.MoveNext())
             {
@@ -242,7 +235,8 @@ namespace Ixlelin.Framework.UI
                 {
                     AttributeMapping objAttribute = objQLite.AttributeMappings[i];
                     Wxf[objAttribute.Name] = objQuery[i];
-                    if (IsKeys[i]) Keys.Add(ZZGeneral.Base64Encoder(objAttribute.ColumnName + "=" + objQuery[i]));
+                    objColumn.getDefault(objAttribute.TableName, objAttribute.ColumnName);
+                    if (objColumn.PK_COLUMN_BIT) Keys.Add(ZZGeneral.Base64Encoder(objAttribute.ColumnName + "=" + objQuery[i]));
                 }
                 Wxf.PK_DATA = string.Join("|", Keys);
                 Wxf.Update();
