@@ -560,29 +560,29 @@ namespace Ixlelin.UserPanel {
 				// The control name is "Txt_CDF_" followed by the field code. For example, code
 				// REGION gives Txt_CDF_REGION, so field codes must be unique within this screen.
 				objAComponent.Name = "Txt_CDF_" + objVContext.getValue("CDF_CODE");
-				(objAComponent as AComponent) .Length = objVContext.getInteger("CDF_LENGTH");
-				(objAComponent as AComponent) .Height = 1;
-				(objAComponent as AComponent) .Decimal_Point = objVContext.getInteger("DECIMAL_POINT");
-				(objAComponent as AComponent) .STATUS_CODE = objVContext.getValue("STATUS_CODE");			
-				(objAComponent as AComponent) .Compulsory = ! objVContext.getBoolean("COLUMN_NULLABLE");
+				objAComponent.Length = objVContext.getInteger("CDF_LENGTH");
+				objAComponent.Height = 1;
+				objAComponent.Decimal_Point = objVContext.getInteger("DECIMAL_POINT");
+				objAComponent.STATUS_CODE = objVContext.getValue("STATUS_CODE");			
+				objAComponent.Compulsory = ! objVContext.getBoolean("COLUMN_NULLABLE");
 				// A configured label id is translated through the caption table. Without one, the
 				// raw CDF_NAME01 is shown untranslated.
 				if ( objVContext.getValue("LABEL_ID") != "") {
-					(objAComponent as AComponent) .Caption = _Captions.Caption (UID_CODE, objVContext.getValue("LABEL_ID"));
+					objAComponent.Caption = _Captions.Caption (UID_CODE, objVContext.getValue("LABEL_ID"));
 				} else {
-					(objAComponent as AComponent) .Caption = objVContext.getValue("CDF_NAME01");
+					objAComponent.Caption = objVContext.getValue("CDF_NAME01");
 				}
-				(objAComponent as AComponent) .COLSPAN = 1;
-				(objAComponent as AComponent) .ROWSPAN = 1;
-				(objAComponent as AComponent) .Index = objVContext.getInteger("ORDINAL");
-				(objAComponent as AComponent) .NEW_LINE = true;
-				(objAComponent as AComponent) .NEW_CELL = true;
-				(objAComponent as AComponent) .LINE_REVEAL = false;			
+				objAComponent.COLSPAN = 1;
+				objAComponent.ROWSPAN = 1;
+				objAComponent.Index = objVContext.getInteger("ORDINAL");
+				objAComponent.NEW_LINE = true;
+				objAComponent.NEW_CELL = true;
+				objAComponent.LINE_REVEAL = false;			
 				
 				// The field is kept in _ZZCDFElect as well as on the form, so the same component
 				// instances stay reachable from this class.
-				_ZZCDFElect.Add (objAComponent as AComponent);
-				oXForm.AddObject (objAComponent as AComponent);
+				_ZZCDFElect.Add (objAComponent);
+				oXForm.AddObject (objAComponent);
 			}
 			// The security codes, stage and audit captions are attached only when the logged-on
 			// user holds SECURITY_CODE rights. For other users these captions are never added to
