@@ -141,10 +141,8 @@ namespace Ixlelin.UserPanel
       Wxf  Wxf = new Dot.StreamObject.Wxf();
       Wxf.XDeclareStart();
       
-      AttributeMapping objAttribute = null;
       foreach (AttributeMapping oAttribute in QLite.AttributeMappings) {
-        objAttribute = oAttribute;   
-        Wxf.XDeclare(objAttribute);
+        Wxf.XDeclare(oAttribute);
       }
       Wxf.XDeclareFinal();
       
@@ -159,17 +157,16 @@ namespace Ixlelin.UserPanel
         Wxf.AddNew();
         xIndx = 0;
         foreach (AttributeMapping oAttribute in QLite.AttributeMappings) {
-          objAttribute = oAttribute;
           xObj = Query[xIndx];
-          Wxf[objAttribute.Name] = xObj;
-          oZZCOLUMN.getDefault(objAttribute.TableName,objAttribute.ColumnName);
+          Wxf[oAttribute.Name] = xObj;
+          oZZCOLUMN.getDefault(oAttribute.TableName,oAttribute.ColumnName);
           if (oZZCOLUMN.PK_COLUMN_BIT)
           {
             if (pk_data != "")
             {
               pk_data += "|";
             }
-            pk_data += ZZGeneral.Base64Encoder(objAttribute.ColumnName + "=" + xObj);
+            pk_data += ZZGeneral.Base64Encoder(oAttribute.ColumnName + "=" + xObj);
           }
           xIndx++;
         }
@@ -324,8 +321,7 @@ namespace Ixlelin.UserPanel
       }
       else
       { 
-          CENTERMEntity _Data = null;
-          _Data    = Entitys[0];
+          CENTERMEntity _Data = Entitys[0];
           ZZTrace.IXLELIN_DEBUG_LOG = true; 
           _Entity.CTR_CODE    = _Data.CTR_CODE   ;
           _Entity.CTR_NAME01  = _Data.CTR_NAME01 ;
