@@ -444,34 +444,34 @@ namespace Ixlelin.UserPanel
       
       if (_EntityObject != null)
       {                       
-          CENTERMEntity code = (CENTERMEntity)_EntityObject;
-          if (code.Verified)
+          CENTERMEntity _Data = (CENTERMEntity)_EntityObject;
+          if (_Data.Verified)
           {           
-            code.ZCHG_DATE    = DateTime.Now;
-            code.ZCHG_USER    = base.ZZLOGON_ID;
-            code.CTR_CODE     = _Entity.CTR_CODE    ; 
-            code.CTR_NAME01   = _Entity.CTR_NAME01  ; 
-            code.CTR_ADR01    = _Entity.CTR_ADR01   ; 
-            code.CTR_ADR02    = _Entity.CTR_ADR02   ; 
-            code.CTR_ADR03    = _Entity.CTR_ADR03   ; 
-            code.CTR_ADR04    = _Entity.CTR_ADR04   ; 
-            code.CTR_CONT     = _Entity.CTR_CONT    ; 
-            code.CTR_FAX      = _Entity.CTR_FAX     ; 
-            code.CTR_TEL      = _Entity.CTR_TEL     ; 
-            code.CTR_TYPE     = _Entity.CTR_TYPE    ; 
+            _Data.ZCHG_DATE    = DateTime.Now;
+            _Data.ZCHG_USER    = base.ZZLOGON_ID;
+            _Data.CTR_CODE     = _Entity.CTR_CODE    ; 
+            _Data.CTR_NAME01   = _Entity.CTR_NAME01  ; 
+            _Data.CTR_ADR01    = _Entity.CTR_ADR01   ; 
+            _Data.CTR_ADR02    = _Entity.CTR_ADR02   ; 
+            _Data.CTR_ADR03    = _Entity.CTR_ADR03   ; 
+            _Data.CTR_ADR04    = _Entity.CTR_ADR04   ; 
+            _Data.CTR_CONT     = _Entity.CTR_CONT    ; 
+            _Data.CTR_FAX      = _Entity.CTR_FAX     ; 
+            _Data.CTR_TEL      = _Entity.CTR_TEL     ; 
+            _Data.CTR_TYPE     = _Entity.CTR_TYPE    ; 
       
-            base.Trans.SaveChanges(code); 
-            _Entity.UZADD_DATE = _Convert.ToDateTimeString(code.ZADD_DATE);             
-            _Entity.UZADD_USER = code.ZADD_USER;
-            _Entity.UZCHG_DATE = _Convert.ToDateTimeString(code.ZCHG_DATE);
-            _Entity.UZCHG_USER = code.ZCHG_USER;
-            _Entity.USECURITY_CODE1 = code.ZSECURITY_CODE1;      
-            _Entity.USECURITY_CODE2 = code.ZSECURITY_CODE2;      
-            _Entity.USECURITY_CODE3 = code.ZSECURITY_CODE3;      
-            _Entity.USECURITY_CODE4 = code.ZSECURITY_CODE4;      
-            _Entity.USECURITY_CODE5 = code.ZSECURITY_CODE5;      
-            _Entity.USECURITY_CODE6 = code.ZSECURITY_CODE6;      
-            _Entity.USECURITY_RIGHT = code.ZSECURITY_RIGHT;
+            base.Trans.SaveChanges(_Data); 
+            _Entity.UZADD_DATE = _Convert.ToDateTimeString(_Data.ZADD_DATE);             
+            _Entity.UZADD_USER = _Data.ZADD_USER;
+            _Entity.UZCHG_DATE = _Convert.ToDateTimeString(_Data.ZCHG_DATE);
+            _Entity.UZCHG_USER = _Data.ZCHG_USER;
+            _Entity.USECURITY_CODE1 = _Data.ZSECURITY_CODE1;      
+            _Entity.USECURITY_CODE2 = _Data.ZSECURITY_CODE2;      
+            _Entity.USECURITY_CODE3 = _Data.ZSECURITY_CODE3;      
+            _Entity.USECURITY_CODE4 = _Data.ZSECURITY_CODE4;      
+            _Entity.USECURITY_CODE5 = _Data.ZSECURITY_CODE5;      
+            _Entity.USECURITY_CODE6 = _Data.ZSECURITY_CODE6;      
+            _Entity.USECURITY_RIGHT = _Data.ZSECURITY_RIGHT;
             _Entity.DATA_STATUS_CODE = "Verified";
           }
           else
@@ -531,7 +531,7 @@ namespace Ixlelin.UserPanel
 	  #endregion
     
     #region UserDefine
-    public UID02123AE UserDefine(XEventArgs cMethod, UID02123AE _Entity)
+    public UID02123AE UserDefine(XEventArgs objEventArgs, UID02123AE _Entity)
     {  
        return _Entity; 
     }
