@@ -337,7 +337,6 @@ namespace Ixlelin.UserPanel
             _UID02123AV.OnInit(objHttpContext);
 
             DbName = _UID02123AV.DbName;
-            DbName = _UID02123AV.DbName;
             ZZEventArgs = _UID02123AV.ZZEventArgs; 
             ZZVIEW_STATUS_CODE = _UID02123AV.ZZVIEW_STATUS_CODE;
             _UID02123AM.ZZLOGON_ID = _UID02123AV.ZZLOGON_ID;
