@@ -326,8 +326,8 @@ namespace Ixlelin.UserPanel {
 			// When ZZLOOKUP_ANY_COLUMN is on (it defaults to YES), the any-column choice is added
 			// first so it becomes the leading option. The column selector is then hidden, so users
 			// search across all columns without picking one.
-			bool IsLookupColumn = objZZSetting.getBoolean("ZZLOOKUP_ANY_COLUMN", "YES");
-			if (IsLookupColumn) {
+			bool IsLookupAnyColumn = objZZSetting.getBoolean("ZZLOOKUP_ANY_COLUMN", "YES");
+			if (IsLookupAnyColumn) {
 				_WebOption.Add ("ZZLOOKUP_ANY_COLUMN", _Captions.Caption (this.UID_CODE, "lbl_ZZLOOKUP_ANY_COLUMN"));
 				_WebOption.STATUS_CODE = "HIDDEN";
 				_WebOption.VIEW_STAGEU_CODE = "HIDDEN";
